@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace RootEX_GUI
+{
+    /// <summary>
+    /// Main window: the photo with its roots drawn over it in panel6, the root table beside it and
+    /// the button row above.
+    /// </summary>
+    public class Form1 : Form
+    {
+        private Panel panelButtons;
+        private Button btnSettings;
+        private Panel panel6;
+        private PictureBox pcbPlant;
+        private DataGridView dgvRoots;
+
+        private string imgsFolderPath;
+        private string rsmlFolderPath;
+        private string rsmlOutputPath;
+        private string maskOutputPath;
+
+        private System.ComponentModel.IContainer components = null;
+
+        public Form1()
+        {
+            InitializeComponent();
+            GuiUtility.AddDataGridViewColumns(dgvRoots);
+            // The settings form reads settings.txt from the working directory in its constructor.
+            using (settingsForm sf = new settingsForm())
+            {
+                TakeSettings(sf);
+            }
+        }
+
+        private void TakeSettings(settingsForm sf)
+        {
+            imgsFolderPath = sf.imgsFolderPath;
+            rsmlFolderPath = sf.rsmlFolderPath;
+            rsmlOutputPath = sf.rsmlOutputPath;
+            maskOutputPath = sf.maskOutputPath;
+        }
+
+        private void btnSettings_Click(object sender, EventArgs e)
+        {
+            using (settingsForm sf = new settingsForm())
+            {
+                if (sf.ShowDialog() == DialogResult.OK)
+                {
+                    TakeSettings(sf);
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.panelButtons = new System.Windows.Forms.Panel();
+            this.btnSettings = new System.Windows.Forms.Button();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.pcbPlant = new System.Windows.Forms.PictureBox();
+            this.dgvRoots = new System.Windows.Forms.DataGridView();
+            this.panelButtons.SuspendLayout();
+            this.panel6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pcbPlant)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvRoots)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // panelButtons
+            // 
+            this.panelButtons.Controls.Add(this.btnSettings);
+            this.panelButtons.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelButtons.Location = new System.Drawing.Point(0, 0);
+            this.panelButtons.Name = "panelButtons";
+            this.panelButtons.Size = new System.Drawing.Size(1100, 70);
+            this.panelButtons.TabIndex = 0;
+            // 
+            // btnSettings
+            // 
+            this.btnSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSettings.BackgroundImage = global::RootEX_GUI.Properties.Resources.settings;
+            this.btnSettings.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnSettings.Location = new System.Drawing.Point(1019, 6);
+            this.btnSettings.Name = "btnSettings";
+            this.btnSettings.Size = new System.Drawing.Size(75, 58);
+            this.btnSettings.TabIndex = 6;
+            this.btnSettings.Text = "Settings";
+            this.btnSettings.UseVisualStyleBackColor = true;
+            this.btnSettings.Click += new System.EventHandler(this.btnSettings_Click);
+            // 
+            // panel6
+            // 
+            this.panel6.AutoScroll = true;
+            this.panel6.Controls.Add(this.pcbPlant);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel6.Location = new System.Drawing.Point(0, 70);
+            this.panel6.Name = "panel6";
+            this.panel6.Size = new System.Drawing.Size(580, 570);
+            this.panel6.TabIndex = 1;
+            // 
+            // pcbPlant
+            // 
+            this.pcbPlant.Location = new System.Drawing.Point(0, 0);
+            this.pcbPlant.Name = "pcbPlant";
+            this.pcbPlant.Size = new System.Drawing.Size(100, 100);
+            this.pcbPlant.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pcbPlant.TabIndex = 0;
+            this.pcbPlant.TabStop = false;
+            // 
+            // dgvRoots
+            // 
+            this.dgvRoots.AllowUserToAddRows = false;
+            this.dgvRoots.AllowUserToDeleteRows = false;
+            this.dgvRoots.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dgvRoots.Dock = System.Windows.Forms.DockStyle.Right;
+            this.dgvRoots.Location = new System.Drawing.Point(580, 70);
+            this.dgvRoots.Name = "dgvRoots";
+            this.dgvRoots.RowHeadersVisible = false;
+            this.dgvRoots.Size = new System.Drawing.Size(520, 570);
+            this.dgvRoots.TabIndex = 2;
+            // 
+            // Form1
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1100, 640);
+            this.Controls.Add(this.panel6);
+            this.Controls.Add(this.dgvRoots);
+            this.Controls.Add(this.panelButtons);
+            this.Name = "Form1";
+            this.Text = "RootEX GUI";
+            this.panelButtons.ResumeLayout(false);
+            this.panel6.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pcbPlant)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvRoots)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+// Forms and the working directory are shared by the whole process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RootEX_GUI.Tests
+{
+    /// <summary>
+    /// Reaches the forms' private fields and handlers, as the designer-style code keeps them.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, Any).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Runs the test in a new empty working directory, where settings.txt is read and written.
+        /// </summary>
+        public static void InTempDirectory(Action<string> test)
+        {
+            string old = Environment.CurrentDirectory;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+            try { test(dir); }
+            finally
+            {
+                Environment.CurrentDirectory = old;
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
