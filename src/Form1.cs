@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace RootEX_GUI
 {
@@ -11,6 +13,7 @@ namespace RootEX_GUI
     public class Form1 : Form
     {
         private Panel panelButtons;
+        private Button btnOpen;
         private Button btnSettings;
         private Panel panel6;
         private PictureBox pcbPlant;
@@ -20,6 +23,18 @@ namespace RootEX_GUI
         private string rsmlFolderPath;
         private string rsmlOutputPath;
         private string maskOutputPath;
+
+        /// <summary>
+        /// Every root point is in the pixels of backgroundImage, the photo fitted to panel6 and
+        /// shown in pcbPlant.
+        /// </summary>
+        private ImagePlant imgPlant;
+        private string fileKey;
+        private Bitmap originalImage;
+        private Bitmap backgroundImage;
+        private float aspect;
+        private List<Color> colors = new ColorItem().ColorList;
+        private int colorCNT = 0;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -40,6 +55,68 @@ namespace RootEX_GUI
             rsmlFolderPath = sf.rsmlFolderPath;
             rsmlOutputPath = sf.rsmlOutputPath;
             maskOutputPath = sf.maskOutputPath;
+        }
+
+        private void btnOpen_Click(object sender, EventArgs e)
+        {
+            LoadAnnotation(GuiUtility.OpenAndLoadRsmlFile(rsmlFolderPath));
+        }
+
+        /// <summary>
+        /// Builds the photo, the model and the root table from an RSML document; the empty document
+        /// of a cancelled dialog leaves everything as it was.
+        /// </summary>
+        private void LoadAnnotation(XmlDocument xmlDoc)
+        {
+            if (xmlDoc.DocumentElement == null)
+                return;
+            (fileKey, originalImage, backgroundImage, aspect) = GuiUtility.SetupImage(xmlDoc, imgsFolderPath);
+            backgroundImage = Utility.Adjust(backgroundImage, panel6, aspect);
+            pcbPlant.Size = backgroundImage.Size;
+            pcbPlant.Image = backgroundImage;
+
+            imgPlant = new ImagePlant { ImageName = fileKey };
+            dgvRoots.Rows.Clear();
+            foreach (XmlNode plantNode in xmlDoc.SelectNodes("//plant"))
+            {
+                Plant plant = new Plant { id = int.Parse(plantNode.Attributes["ID"].Value) };
+                foreach (XmlNode rootNode in plantNode.SelectNodes("root"))
+                {
+                    PrimaryRoot primaryRoot = GuiUtility.CreatePrimaryRootFromXml(xmlDoc, plantNode, rootNode.Attributes["ID"], originalImage, backgroundImage);
+                    foreach (XmlNode secondaryNode in rootNode.SelectNodes("root"))
+                    {
+                        primaryRoot.SecondaryRoots.Add(GuiUtility.CreateSecondaryRootFromXml(xmlDoc, plantNode, secondaryNode.Attributes["ID"], originalImage, backgroundImage));
+                    }
+                    plant.primaryRoots.Add(primaryRoot);
+                }
+                imgPlant.PlantsList.Add(plant);
+            }
+            foreach (Plant plant in imgPlant.PlantsList)
+            {
+                foreach (PrimaryRoot primaryRoot in plant.primaryRoots)
+                {
+                    AddRootRow(plant, primaryRoot, null, false);
+                    foreach (SecondaryRoot secondaryRoot in primaryRoot.SecondaryRoots)
+                        AddRootRow(plant, primaryRoot, secondaryRoot, false);
+                }
+            }
+            pcbPlant.Invalidate();
+        }
+
+        private void AddRootRow(Plant plant, PrimaryRoot primaryRoot, SecondaryRoot secondaryRoot, bool modify)
+        {
+            Root root = secondaryRoot ?? (Root)primaryRoot;
+            dgvRoots.Rows.Add(root.IsVisible, plant.id, primaryRoot.Id, modify, "Delete",
+                secondaryRoot == null ? "primary" : "secondary", secondaryRoot == null ? "" : secondaryRoot.Id.ToString());
+        }
+
+        private void pcbPlant_Paint(object sender, PaintEventArgs e)
+        {
+            if (imgPlant == null)
+                return;
+            float scaleX = (float)pcbPlant.Image.Width / pcbPlant.Width;
+            float scaleY = (float)pcbPlant.Image.Height / pcbPlant.Height;
+            imgPlant = Utility.drawInfo(imgPlant, colors, colorCNT, scaleX, scaleY, e);
         }
 
         private void btnSettings_Click(object sender, EventArgs e)
@@ -65,6 +142,7 @@ namespace RootEX_GUI
         private void InitializeComponent()
         {
             this.panelButtons = new System.Windows.Forms.Panel();
+            this.btnOpen = new System.Windows.Forms.Button();
             this.btnSettings = new System.Windows.Forms.Button();
             this.panel6 = new System.Windows.Forms.Panel();
             this.pcbPlant = new System.Windows.Forms.PictureBox();
@@ -77,12 +155,25 @@ namespace RootEX_GUI
             // 
             // panelButtons
             // 
+            this.panelButtons.Controls.Add(this.btnOpen);
             this.panelButtons.Controls.Add(this.btnSettings);
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelButtons.Location = new System.Drawing.Point(0, 0);
             this.panelButtons.Name = "panelButtons";
             this.panelButtons.Size = new System.Drawing.Size(1100, 70);
             this.panelButtons.TabIndex = 0;
+            // 
+            // btnOpen
+            // 
+            this.btnOpen.BackgroundImage = global::RootEX_GUI.Properties.Resources.file;
+            this.btnOpen.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnOpen.Location = new System.Drawing.Point(6, 6);
+            this.btnOpen.Name = "btnOpen";
+            this.btnOpen.Size = new System.Drawing.Size(75, 58);
+            this.btnOpen.TabIndex = 0;
+            this.btnOpen.Text = "Open";
+            this.btnOpen.UseVisualStyleBackColor = true;
+            this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
             // 
             // btnSettings
             // 
@@ -115,6 +206,7 @@ namespace RootEX_GUI
             this.pcbPlant.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pcbPlant.TabIndex = 0;
             this.pcbPlant.TabStop = false;
+            this.pcbPlant.Paint += new System.Windows.Forms.PaintEventHandler(this.pcbPlant_Paint);
             // 
             // dgvRoots
             // 

@@ -429,12 +429,12 @@ namespace RootEX_GUI
             // primary screen.
             if (Screen.PrimaryScreen.Bounds.Height < backgroundImage.Height || Screen.PrimaryScreen.Bounds.Width < backgroundImage.Width)
             {
-                // The new width is the screen height times the aspect ratio, and the new height is
-                // the screen width divided by it. For example, a 1920x1080 screen and an image
-                // with ratio 1.5 give a bitmap of 1620x1280.
+                // The copy fits the screen and keeps the aspect ratio. For example, a 1920x1080
+                // screen and an image with ratio 1.5 give a bitmap of 1620x1080.
+                int width = Math.Min(Screen.PrimaryScreen.Bounds.Width, Convert.ToInt32(Screen.PrimaryScreen.Bounds.Height * aspaectRation));
                 backgroundImage = new Bitmap(backgroundImage,
-                                             Convert.ToInt32(Screen.PrimaryScreen.Bounds.Height * aspaectRation),
-                                             Convert.ToInt32(Screen.PrimaryScreen.Bounds.Width / aspaectRation));
+                                             width,
+                                             Convert.ToInt32(width / aspaectRation));
             }
             return (originalImage, backgroundImage, aspaectRation);
         }

@@ -1,6 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 // Forms and the working directory are shared by the whole process.
@@ -23,6 +26,25 @@ namespace RootEX_GUI.Tests
         public static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, Any).Invoke(target, args);
+        }
+
+        public static XmlDocument Load(string xml)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc;
+        }
+
+        /// <summary>
+        /// Runs the main window's Paint handler onto a transparent bitmap of pcbPlant's size.
+        /// </summary>
+        public static Bitmap Paint(Form1 form)
+        {
+            PictureBox pcbPlant = Get<PictureBox>(form, "pcbPlant");
+            Bitmap canvas = new Bitmap(pcbPlant.Width, pcbPlant.Height);
+            using (Graphics g = Graphics.FromImage(canvas))
+                Call(form, "pcbPlant_Paint", pcbPlant, new PaintEventArgs(g, new Rectangle(Point.Empty, canvas.Size)));
+            return canvas;
         }
 
         /// <summary>
