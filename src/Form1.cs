@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -14,6 +15,9 @@ namespace RootEX_GUI
     {
         private Panel panelButtons;
         private Button btnOpen;
+        private Button btnNewPlant;
+        private Button btnNewRoot;
+        private Button btnNewSecondaryRoot;
         private Button btnSettings;
         private Panel panel6;
         private PictureBox pcbPlant;
@@ -35,6 +39,11 @@ namespace RootEX_GUI
         private float aspect;
         private List<Color> colors = new ColorItem().ColorList;
         private int colorCNT = 0;
+        /// <summary>
+        /// Set for a new root: its next left click is its source, the one after that its tip.
+        /// </summary>
+        private bool isSelectingSource = false;
+        private bool isSelectingTip = false;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -95,19 +104,164 @@ namespace RootEX_GUI
             {
                 foreach (PrimaryRoot primaryRoot in plant.primaryRoots)
                 {
-                    AddRootRow(plant, primaryRoot, null, false);
+                    AddRootRow(plant, primaryRoot, null);
                     foreach (SecondaryRoot secondaryRoot in primaryRoot.SecondaryRoots)
-                        AddRootRow(plant, primaryRoot, secondaryRoot, false);
+                        AddRootRow(plant, primaryRoot, secondaryRoot);
                 }
             }
             pcbPlant.Invalidate();
         }
 
-        private void AddRootRow(Plant plant, PrimaryRoot primaryRoot, SecondaryRoot secondaryRoot, bool modify)
+        private void AddRootRow(Plant plant, PrimaryRoot primaryRoot, SecondaryRoot secondaryRoot)
         {
             Root root = secondaryRoot ?? (Root)primaryRoot;
-            dgvRoots.Rows.Add(root.IsVisible, plant.id, primaryRoot.Id, modify, "Delete",
+            dgvRoots.Rows.Add(root.IsVisible, plant.id, primaryRoot.Id, root.IsClicked, "Delete",
                 secondaryRoot == null ? "primary" : "secondary", secondaryRoot == null ? "" : secondaryRoot.Id.ToString());
+        }
+
+        /// <summary>
+        /// The plant, the primary root and the root of a table row: the primary itself, or its
+        /// secondary named in the Secondary ID column.
+        /// </summary>
+        private (Plant plant, PrimaryRoot primaryRoot, Root root) RootOfRow(DataGridViewRow row)
+        {
+            Plant plant = imgPlant.PlantsList.Find(p => p.id == Convert.ToInt32(row.Cells["Plant"].Value));
+            PrimaryRoot primaryRoot = plant.primaryRoots.Find(r => r.Id == Convert.ToInt32(row.Cells["Root"].Value));
+            if (row.Cells["type"].Value.ToString() == "primary")
+                return (plant, primaryRoot, primaryRoot);
+            return (plant, primaryRoot, primaryRoot.SecondaryRoots.Find(r => r.Id == Convert.ToInt32(row.Cells["sID"].Value)));
+        }
+
+        /// <summary>
+        /// Makes root the one being edited and its plant the selected one (root null selects only
+        /// the plant); the Modify boxes follow.
+        /// </summary>
+        private void SelectRoot(Plant plant, Root root)
+        {
+            foreach (Plant p in imgPlant.PlantsList)
+            {
+                p.IsClicked = p == plant;
+                foreach (PrimaryRoot primaryRoot in p.primaryRoots)
+                {
+                    primaryRoot.IsClicked = primaryRoot == root;
+                    foreach (SecondaryRoot secondaryRoot in primaryRoot.SecondaryRoots)
+                        secondaryRoot.IsClicked = secondaryRoot == root;
+                }
+            }
+            foreach (DataGridViewRow row in dgvRoots.Rows)
+                row.Cells["modifychbox"].Value = RootOfRow(row).root == root;
+            isSelectingSource = false;
+            isSelectingTip = false;
+        }
+
+        private void dgvRoots_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0)
+                return;
+            // A clicked checkbox is only being edited until it is committed.
+            dgvRoots.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            DataGridViewRow row = dgvRoots.Rows[e.RowIndex];
+            (Plant plant, PrimaryRoot primaryRoot, Root root) = RootOfRow(row);
+            switch (dgvRoots.Columns[e.ColumnIndex].Name)
+            {
+                case "checkBoxVisible":
+                    root.IsVisible = Convert.ToBoolean(row.Cells[e.ColumnIndex].Value);
+                    break;
+                case "modifychbox":
+                    if (Convert.ToBoolean(row.Cells[e.ColumnIndex].Value))
+                        SelectRoot(plant, root);
+                    else
+                        root.IsClicked = false;
+                    break;
+                case "btnDel":
+                    if (root == primaryRoot)
+                    {
+                        plant.primaryRoots.Remove(primaryRoot);
+                        foreach (DataGridViewRow r in dgvRoots.Rows.Cast<DataGridViewRow>().Where(r =>
+                            Equals(r.Cells["Plant"].Value, plant.id) && Equals(r.Cells["Root"].Value, primaryRoot.Id)).ToList())
+                            dgvRoots.Rows.Remove(r);
+                    }
+                    else
+                    {
+                        primaryRoot.SecondaryRoots.Remove((SecondaryRoot)root);
+                        dgvRoots.Rows.Remove(row);
+                    }
+                    break;
+            }
+            pcbPlant.Invalidate();
+        }
+
+        /// <summary>
+        /// With a root being edited, a left click adds a point (or places a new root's source and
+        /// tip) and a right click removes the nearest point.
+        /// </summary>
+        private void pcbPlant_MouseClick(object sender, MouseEventArgs e)
+        {
+            Plant plant = imgPlant?.PlantsList.Find(p => p.IsClicked);
+            if (plant == null)
+                return;
+            SecondaryRoot secondaryRoot = plant.GetClickedSecondaryRoot();
+            PrimaryRoot primaryRoot = secondaryRoot != null ? plant.GetPrimaryRootByClickedSecondary() : plant.primaryRoots.Find(r => r.IsClicked);
+            if (primaryRoot == null)
+                return;
+            Root root = secondaryRoot ?? (Root)primaryRoot;
+            int secondaryRootId = secondaryRoot == null ? -1 : secondaryRoot.Id;
+            Point imagePoint = Utility.ConvertToImageCoordinates(e.Location, pcbPlant);
+            if (e.Button == MouseButtons.Left && (isSelectingSource || isSelectingTip))
+            {
+                root.RootsPoints.Add(imagePoint);
+                if (isSelectingSource)
+                    root.Source = imagePoint;
+                else
+                {
+                    root.Tip = imagePoint;
+                    root.SplinePoints = Utility.GenerateSpline(root.RootsPoints);
+                }
+                isSelectingTip = isSelectingSource;
+                isSelectingSource = false;
+            }
+            else if (e.Button == MouseButtons.Left)
+                GuiUtility.AddPoint(plant.id, primaryRoot.Id, e, imagePoint, pcbPlant, imgPlant, isSelectingSource, isSelectingTip, secondaryRootId);
+            else if (e.Button == MouseButtons.Right)
+                GuiUtility.RemovePoint(plant.id, primaryRoot.Id, imagePoint, imgPlant, secondaryRootId);
+            pcbPlant.Invalidate();
+        }
+
+        private void btnNewPlant_Click(object sender, EventArgs e)
+        {
+            if (imgPlant == null)
+                return;
+            Plant plant = new Plant { id = imgPlant.PlantsList.Select(p => p.id).DefaultIfEmpty(0).Max() + 1 };
+            imgPlant.PlantsList.Add(plant);
+            SelectRoot(plant, null);
+        }
+
+        private void btnNewRoot_Click(object sender, EventArgs e)
+        {
+            Plant plant = imgPlant?.PlantsList.Find(p => p.IsClicked);
+            if (plant == null)
+                return;
+            PrimaryRoot primaryRoot = new PrimaryRoot { Id = plant.getAvaiablePrimaryID() };
+            plant.primaryRoots.Add(primaryRoot);
+            StartNewRoot(plant, primaryRoot, null);
+        }
+
+        private void btnNewSecondaryRoot_Click(object sender, EventArgs e)
+        {
+            Plant plant = imgPlant?.PlantsList.Find(p => p.IsClicked);
+            PrimaryRoot primaryRoot = plant?.primaryRoots.Find(r => r.IsClicked);
+            if (primaryRoot == null)
+                return;
+            SecondaryRoot secondaryRoot = new SecondaryRoot { Id = primaryRoot.getAvaiablePrimaryID() };
+            primaryRoot.SecondaryRoots.Add(secondaryRoot);
+            StartNewRoot(plant, primaryRoot, secondaryRoot);
+        }
+
+        private void StartNewRoot(Plant plant, PrimaryRoot primaryRoot, SecondaryRoot secondaryRoot)
+        {
+            AddRootRow(plant, primaryRoot, secondaryRoot);
+            SelectRoot(plant, secondaryRoot ?? (Root)primaryRoot);
+            isSelectingSource = true;
         }
 
         private void pcbPlant_Paint(object sender, PaintEventArgs e)
@@ -143,6 +297,9 @@ namespace RootEX_GUI
         {
             this.panelButtons = new System.Windows.Forms.Panel();
             this.btnOpen = new System.Windows.Forms.Button();
+            this.btnNewPlant = new System.Windows.Forms.Button();
+            this.btnNewRoot = new System.Windows.Forms.Button();
+            this.btnNewSecondaryRoot = new System.Windows.Forms.Button();
             this.btnSettings = new System.Windows.Forms.Button();
             this.panel6 = new System.Windows.Forms.Panel();
             this.pcbPlant = new System.Windows.Forms.PictureBox();
@@ -156,6 +313,9 @@ namespace RootEX_GUI
             // panelButtons
             // 
             this.panelButtons.Controls.Add(this.btnOpen);
+            this.panelButtons.Controls.Add(this.btnNewPlant);
+            this.panelButtons.Controls.Add(this.btnNewRoot);
+            this.panelButtons.Controls.Add(this.btnNewSecondaryRoot);
             this.panelButtons.Controls.Add(this.btnSettings);
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelButtons.Location = new System.Drawing.Point(0, 0);
@@ -174,6 +334,42 @@ namespace RootEX_GUI
             this.btnOpen.Text = "Open";
             this.btnOpen.UseVisualStyleBackColor = true;
             this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
+            // 
+            // btnNewPlant
+            // 
+            this.btnNewPlant.BackgroundImage = global::RootEX_GUI.Properties.Resources.plant;
+            this.btnNewPlant.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnNewPlant.Location = new System.Drawing.Point(249, 6);
+            this.btnNewPlant.Name = "btnNewPlant";
+            this.btnNewPlant.Size = new System.Drawing.Size(75, 58);
+            this.btnNewPlant.TabIndex = 3;
+            this.btnNewPlant.Text = "New plant";
+            this.btnNewPlant.UseVisualStyleBackColor = true;
+            this.btnNewPlant.Click += new System.EventHandler(this.btnNewPlant_Click);
+            // 
+            // btnNewRoot
+            // 
+            this.btnNewRoot.BackgroundImage = global::RootEX_GUI.Properties.Resources.root;
+            this.btnNewRoot.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnNewRoot.Location = new System.Drawing.Point(330, 6);
+            this.btnNewRoot.Name = "btnNewRoot";
+            this.btnNewRoot.Size = new System.Drawing.Size(75, 58);
+            this.btnNewRoot.TabIndex = 4;
+            this.btnNewRoot.Text = "New root";
+            this.btnNewRoot.UseVisualStyleBackColor = true;
+            this.btnNewRoot.Click += new System.EventHandler(this.btnNewRoot_Click);
+            // 
+            // btnNewSecondaryRoot
+            // 
+            this.btnNewSecondaryRoot.BackgroundImage = global::RootEX_GUI.Properties.Resources._1R;
+            this.btnNewSecondaryRoot.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnNewSecondaryRoot.Location = new System.Drawing.Point(411, 6);
+            this.btnNewSecondaryRoot.Name = "btnNewSecondaryRoot";
+            this.btnNewSecondaryRoot.Size = new System.Drawing.Size(75, 58);
+            this.btnNewSecondaryRoot.TabIndex = 5;
+            this.btnNewSecondaryRoot.Text = "New secondary";
+            this.btnNewSecondaryRoot.UseVisualStyleBackColor = true;
+            this.btnNewSecondaryRoot.Click += new System.EventHandler(this.btnNewSecondaryRoot_Click);
             // 
             // btnSettings
             // 
@@ -207,6 +403,7 @@ namespace RootEX_GUI
             this.pcbPlant.TabIndex = 0;
             this.pcbPlant.TabStop = false;
             this.pcbPlant.Paint += new System.Windows.Forms.PaintEventHandler(this.pcbPlant_Paint);
+            this.pcbPlant.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pcbPlant_MouseClick);
             // 
             // dgvRoots
             // 
@@ -219,6 +416,7 @@ namespace RootEX_GUI
             this.dgvRoots.RowHeadersVisible = false;
             this.dgvRoots.Size = new System.Drawing.Size(520, 570);
             this.dgvRoots.TabIndex = 2;
+            this.dgvRoots.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvRoots_CellContentClick);
             // 
             // Form1
             // 

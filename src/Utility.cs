@@ -281,7 +281,7 @@ namespace RootEX_GUI
 
                                 }
                             }
-                            foreach (SecondaryRoot sr in p.primaryRoots[idx].SecondaryRoots)
+                            foreach (SecondaryRoot sr in p.primaryRoots[idx].SecondaryRoots.Where(s => s.IsVisible))
                             {
 
                                 List<SplineHierarchy> splinesSec = GenerateSpline(sr.RootsPoints);

@@ -36,6 +36,26 @@ namespace RootEX_GUI.Tests
         }
 
         /// <summary>
+        /// Sets a table cell (unless value is null) and runs the table's click handler on it.
+        /// </summary>
+        public static void ClickCell(Form1 form, string column, int row, object value)
+        {
+            DataGridView dgv = Get<DataGridView>(form, "dgvRoots");
+            if (value != null)
+                dgv.Rows[row].Cells[column].Value = value;
+            Call(form, "dgvRoots_CellContentClick", dgv, new DataGridViewCellEventArgs(dgv.Columns[column].Index, row));
+        }
+
+        /// <summary>
+        /// Runs the main window's click handler on pcbPlant; the picture is shown at its own size,
+        /// so the point is also in image pixels.
+        /// </summary>
+        public static void ClickPicture(Form1 form, MouseButtons button, Point point)
+        {
+            Call(form, "pcbPlant_MouseClick", Get<PictureBox>(form, "pcbPlant"), new MouseEventArgs(button, 1, point.X, point.Y, 0));
+        }
+
+        /// <summary>
         /// Runs the main window's Paint handler onto a transparent bitmap of pcbPlant's size.
         /// </summary>
         public static Bitmap Paint(Form1 form)
