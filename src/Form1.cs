@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using RootEX_GUI.Models;
 
 namespace RootEX_GUI
 {
@@ -15,6 +18,8 @@ namespace RootEX_GUI
     {
         private Panel panelButtons;
         private Button btnOpen;
+        private Button btnSave;
+        private Button btnMask;
         private Button btnNewPlant;
         private Button btnNewRoot;
         private Button btnNewSecondaryRoot;
@@ -273,6 +278,46 @@ namespace RootEX_GUI
             imgPlant = Utility.drawInfo(imgPlant, colors, colorCNT, scaleX, scaleY, e);
         }
 
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            if (imgPlant != null)
+                SaveRsml();
+        }
+
+        /// <summary>
+        /// Writes the annotation, in the original photo's pixels, to the RSML output folder and
+        /// returns the file's path.
+        /// </summary>
+        private string SaveRsml()
+        {
+            string rsmlPath = Path.Combine(rsmlOutputPath, fileKey + ".rsml");
+            RSML.SerializeToRSML(RSML.ConvertToRSMLData(imgPlant, aspect, pcbPlant, backgroundImage, originalImage), rsmlPath);
+            return rsmlPath;
+        }
+
+        private void btnMask_Click(object sender, EventArgs e)
+        {
+            if (imgPlant == null)
+                return;
+            string maskPath = MakeMask();
+            new ShowMask(Path.Combine(imgsFolderPath, fileKey.Replace("_gt", "") + ".jpg"), maskPath).Show();
+        }
+
+        /// <summary>
+        /// Saves the annotation, draws its roots white on black at the original photo's size and
+        /// writes that mask as PNG to the mask output folder; returns the mask's path.
+        /// </summary>
+        private string MakeMask()
+        {
+            RSMLProcessor processor = new RSMLProcessor();
+            string maskPath = Path.Combine(maskOutputPath, fileKey + ".png");
+            using (Bitmap mask = processor.CreateMask(originalImage.Width, originalImage.Height, processor.ExtractPoints(SaveRsml())))
+            {
+                mask.Save(maskPath, ImageFormat.Png);
+            }
+            return maskPath;
+        }
+
         private void btnSettings_Click(object sender, EventArgs e)
         {
             using (settingsForm sf = new settingsForm())
@@ -297,6 +342,8 @@ namespace RootEX_GUI
         {
             this.panelButtons = new System.Windows.Forms.Panel();
             this.btnOpen = new System.Windows.Forms.Button();
+            this.btnSave = new System.Windows.Forms.Button();
+            this.btnMask = new System.Windows.Forms.Button();
             this.btnNewPlant = new System.Windows.Forms.Button();
             this.btnNewRoot = new System.Windows.Forms.Button();
             this.btnNewSecondaryRoot = new System.Windows.Forms.Button();
@@ -313,6 +360,8 @@ namespace RootEX_GUI
             // panelButtons
             // 
             this.panelButtons.Controls.Add(this.btnOpen);
+            this.panelButtons.Controls.Add(this.btnSave);
+            this.panelButtons.Controls.Add(this.btnMask);
             this.panelButtons.Controls.Add(this.btnNewPlant);
             this.panelButtons.Controls.Add(this.btnNewRoot);
             this.panelButtons.Controls.Add(this.btnNewSecondaryRoot);
@@ -334,6 +383,30 @@ namespace RootEX_GUI
             this.btnOpen.Text = "Open";
             this.btnOpen.UseVisualStyleBackColor = true;
             this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
+            // 
+            // btnSave
+            // 
+            this.btnSave.BackgroundImage = global::RootEX_GUI.Properties.Resources.save;
+            this.btnSave.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnSave.Location = new System.Drawing.Point(87, 6);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(75, 58);
+            this.btnSave.TabIndex = 1;
+            this.btnSave.Text = "Save";
+            this.btnSave.UseVisualStyleBackColor = true;
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            // 
+            // btnMask
+            // 
+            this.btnMask.BackgroundImage = global::RootEX_GUI.Properties.Resources.gradient;
+            this.btnMask.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnMask.Location = new System.Drawing.Point(168, 6);
+            this.btnMask.Name = "btnMask";
+            this.btnMask.Size = new System.Drawing.Size(75, 58);
+            this.btnMask.TabIndex = 2;
+            this.btnMask.Text = "Mask";
+            this.btnMask.UseVisualStyleBackColor = true;
+            this.btnMask.Click += new System.EventHandler(this.btnMask_Click);
             // 
             // btnNewPlant
             // 
