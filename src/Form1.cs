@@ -97,22 +97,16 @@ namespace RootEX_GUI
                 foreach (XmlNode rootNode in plantNode.SelectNodes("root"))
                 {
                     PrimaryRoot primaryRoot = GuiUtility.CreatePrimaryRootFromXml(xmlDoc, plantNode, rootNode.Attributes["ID"], originalImage, backgroundImage);
+                    plant.primaryRoots.Add(primaryRoot);
+                    AddRootRow(plant, primaryRoot, null);
                     foreach (XmlNode secondaryNode in rootNode.SelectNodes("root"))
                     {
-                        primaryRoot.SecondaryRoots.Add(GuiUtility.CreateSecondaryRootFromXml(xmlDoc, plantNode, secondaryNode.Attributes["ID"], originalImage, backgroundImage));
+                        SecondaryRoot secondaryRoot = GuiUtility.CreateSecondaryRootFromXml(xmlDoc, plantNode, secondaryNode.Attributes["ID"], originalImage, backgroundImage);
+                        primaryRoot.SecondaryRoots.Add(secondaryRoot);
+                        AddRootRow(plant, primaryRoot, secondaryRoot);
                     }
-                    plant.primaryRoots.Add(primaryRoot);
                 }
                 imgPlant.PlantsList.Add(plant);
-            }
-            foreach (Plant plant in imgPlant.PlantsList)
-            {
-                foreach (PrimaryRoot primaryRoot in plant.primaryRoots)
-                {
-                    AddRootRow(plant, primaryRoot, null);
-                    foreach (SecondaryRoot secondaryRoot in primaryRoot.SecondaryRoots)
-                        AddRootRow(plant, primaryRoot, secondaryRoot);
-                }
             }
             pcbPlant.Invalidate();
         }
