@@ -8,48 +8,28 @@ namespace RootEX_GUI.Tests
 {
     public class EditTests
     {
-        static void WithOpenForm(Action<Form1, ImagePlant, DataGridView> test)
-        {
-            Ui.InTempDirectory(dir =>
-            {
-                using (Form1 form = Sample.Open(dir))
-                    test(form, Ui.Get<ImagePlant>(form, "imgPlant"), Ui.Get<DataGridView>(form, "dgvRoots"));
-            });
-        }
-
-        static Point MiddleOfSpline(Root root)
-        {
-            var points = root.SplinePoints[0].AllPoints;
-            return points[points.Count / 2];
-        }
-
-        static int PixelAt(Form1 form, Point point)
-        {
-            return Ui.Paint(form).GetPixel(point.X + 1, point.Y + 1).ToArgb();
-        }
-
         [Fact]
         public void VisibleHidesPrimaryAndSecondaryFromThePicture()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 PrimaryRoot primary = imgPlant.PlantsList[0].primaryRoots[0];
                 SecondaryRoot secondary = primary.SecondaryRoots[0];
-                Point onSecondary = MiddleOfSpline(secondary);
-                Assert.Equal(Color.Green.ToArgb(), PixelAt(form, onSecondary));
+                Point onSecondary = Ui.MiddleOfSpline(secondary);
+                Assert.Equal(Color.Green.ToArgb(), Ui.PixelAt(form, onSecondary));
 
                 Ui.ClickCell(form, "checkBoxVisible", 1, false);
                 Assert.False(secondary.IsVisible);
-                Assert.NotEqual(Color.Green.ToArgb(), PixelAt(form, onSecondary));
+                Assert.NotEqual(Color.Green.ToArgb(), Ui.PixelAt(form, onSecondary));
                 Ui.ClickCell(form, "checkBoxVisible", 0, false);
-                Assert.NotEqual(primary.RootsColor.ToArgb(), PixelAt(form, MiddleOfSpline(primary)));
+                Assert.NotEqual(primary.RootsColor.ToArgb(), Ui.PixelAt(form, Ui.MiddleOfSpline(primary)));
             });
         }
 
         [Fact]
         public void ModifySelectsOneRootAndClearsTheOtherBoxes()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 Plant plant1 = imgPlant.PlantsList[0], plant2 = imgPlant.PlantsList[1];
                 Ui.ClickCell(form, "modifychbox", 1, true);
@@ -69,7 +49,7 @@ namespace RootEX_GUI.Tests
         [Fact]
         public void DeleteRemovesPrimaryWithItsSecondariesOrOneSecondary()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 Ui.ClickCell(form, "btnDel", 0, null);
                 Assert.Equal(new[] { 2 }, imgPlant.PlantsList[0].getAllIds());
@@ -86,10 +66,10 @@ namespace RootEX_GUI.Tests
         [Fact]
         public void ClicksAddAndRemovePointsOnlyOnTheEditedRoot()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 PrimaryRoot root = imgPlant.PlantsList[1].primaryRoots[0];
-                Point near = MiddleOfSpline(root) + new Size(4, 0);
+                Point near = Ui.MiddleOfSpline(root) + new Size(4, 0);
                 Ui.ClickPicture(form, MouseButtons.Left, near);
                 Assert.Equal(3, root.RootsPoints.Count);
 
@@ -106,7 +86,7 @@ namespace RootEX_GUI.Tests
         [Fact]
         public void NewPlantRootAndSecondaryTakeSourceAndTipClicks()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 Ui.Call(form, "btnNewPlant_Click", null, EventArgs.Empty);
                 Plant plant = imgPlant.PlantsList.Last();
@@ -131,14 +111,14 @@ namespace RootEX_GUI.Tests
                 Assert.Equal(new[] { new Point(47, 140), new Point(90, 180) }, secondary.RootsPoints);
                 Assert.Equal(new[] { "3,1,False,primary,", "3,1,True,secondary,1" }, dgv.Rows.Cast<DataGridViewRow>().Skip(4)
                     .Select(r => string.Join(",", new[] { "Plant", "Root", "modifychbox", "type", "sID" }.Select(c => r.Cells[c].Value))));
-                Assert.NotEqual(0, PixelAt(form, MiddleOfSpline(secondary)));
+                Assert.NotEqual(0, Ui.PixelAt(form, Ui.MiddleOfSpline(secondary)));
             });
         }
 
         [Fact]
         public void LeftClickBeyondEndsExtendsPrimaryAndRightClickTakesSecondaryPoint()
         {
-            WithOpenForm((form, imgPlant, dgv) =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
                 Plant plant = imgPlant.PlantsList[0];
                 PrimaryRoot primary = plant.primaryRoots[0];

@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Windows.Forms;
 
 namespace RootEX_GUI.Tests
 {
@@ -48,6 +50,19 @@ namespace RootEX_GUI.Tests
             Form1 form = new Form1();
             Ui.Call(form, "LoadAnnotation", Ui.Load(Rsml));
             return form;
+        }
+
+        /// <summary>
+        /// Runs the test on the opened annotation in a new working directory, which also holds
+        /// every Settings folder.
+        /// </summary>
+        public static void WithOpenForm(Action<Form1, ImagePlant, DataGridView> test)
+        {
+            Ui.InTempDirectory(dir =>
+            {
+                using (Form1 form = Open(dir))
+                    test(form, Ui.Get<ImagePlant>(form, "imgPlant"), Ui.Get<DataGridView>(form, "dgvRoots"));
+            });
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -13,26 +14,23 @@ namespace RootEX_GUI.Tests
         [Fact]
         public void SavedAnnotationOpensAgainWithTheSamePointsAndEdits()
         {
-            Ui.InTempDirectory(dir =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
-                using (Form1 form = Sample.Open(dir))
-                {
-                    Ui.ClickCell(form, "btnDel", 1, null);
-                    Point[][] before = Ui.Get<ImagePlant>(form, "imgPlant").PlantsList.SelectMany(p => p.primaryRoots)
-                        .Select(r => r.RootsPoints.ToArray()).ToArray();
-                    string path = (string)Ui.Call(form, "SaveRsml");
-                    Assert.Equal(Path.Combine(dir, "plantA_gt.rsml"), path);
+                Ui.ClickCell(form, "btnDel", 1, null);
+                Point[][] before = imgPlant.PlantsList.SelectMany(p => p.primaryRoots)
+                    .Select(r => r.RootsPoints.ToArray()).ToArray();
+                string path = (string)Ui.Call(form, "SaveRsml");
+                Assert.Equal(Path.Combine(Environment.CurrentDirectory, "plantA_gt.rsml"), path);
 
-                    Ui.Call(form, "LoadAnnotation", Ui.Load(File.ReadAllText(path)));
-                    PrimaryRoot[] after = Ui.Get<ImagePlant>(form, "imgPlant").PlantsList.SelectMany(p => p.primaryRoots).ToArray();
-                    Assert.Equal(before.Length, after.Length);
-                    Assert.All(after, r => Assert.Empty(r.SecondaryRoots));
-                    for (int i = 0; i < before.Length; i++)
-                    {
-                        Assert.Equal(before[i].Length, after[i].RootsPoints.Count);
-                        Assert.All(before[i].Zip(after[i].RootsPoints, (b, a) => (b, a)), pair =>
-                            Assert.True(System.Math.Abs(pair.a.X - pair.b.X) <= 1 && System.Math.Abs(pair.a.Y - pair.b.Y) <= 1));
-                    }
+                Ui.Call(form, "LoadAnnotation", Ui.Load(File.ReadAllText(path)));
+                PrimaryRoot[] after = Ui.Get<ImagePlant>(form, "imgPlant").PlantsList.SelectMany(p => p.primaryRoots).ToArray();
+                Assert.Equal(before.Length, after.Length);
+                Assert.All(after, r => Assert.Empty(r.SecondaryRoots));
+                for (int i = 0; i < before.Length; i++)
+                {
+                    Assert.Equal(before[i].Length, after[i].RootsPoints.Count);
+                    Assert.All(before[i].Zip(after[i].RootsPoints, (b, a) => (b, a)), pair =>
+                        Assert.True(Math.Abs(pair.a.X - pair.b.X) <= 1 && Math.Abs(pair.a.Y - pair.b.Y) <= 1));
                 }
             });
         }
@@ -40,19 +38,17 @@ namespace RootEX_GUI.Tests
         [Fact]
         public void MaskIsWhiteAlongRootsAndBlackElsewhere()
         {
-            Ui.InTempDirectory(dir =>
+            Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
-                using (Form1 form = Sample.Open(dir))
+                string dir = Environment.CurrentDirectory;
+                string maskPath = (string)Ui.Call(form, "MakeMask");
+                Assert.Equal(Path.Combine(dir, "plantA_gt.png"), maskPath);
+                Point onRoot = new RSMLProcessor().ExtractPoints(Path.Combine(dir, "plantA_gt.rsml")).Last()[1];
+                using (Bitmap mask = new Bitmap(maskPath))
                 {
-                    string maskPath = (string)Ui.Call(form, "MakeMask");
-                    Assert.Equal(Path.Combine(dir, "plantA_gt.png"), maskPath);
-                    Point onRoot = new RSMLProcessor().ExtractPoints(Path.Combine(dir, "plantA_gt.rsml")).Last()[1];
-                    using (Bitmap mask = new Bitmap(maskPath))
-                    {
-                        Assert.Equal(new Size(1200, 900), mask.Size);
-                        Assert.Equal(Color.White.ToArgb(), mask.GetPixel(onRoot.X, onRoot.Y).ToArgb());
-                        Assert.Equal(Color.Black.ToArgb(), mask.GetPixel(onRoot.X + 40, onRoot.Y).ToArgb());
-                    }
+                    Assert.Equal(new Size(1200, 900), mask.Size);
+                    Assert.Equal(Color.White.ToArgb(), mask.GetPixel(onRoot.X, onRoot.Y).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), mask.GetPixel(onRoot.X + 40, onRoot.Y).ToArgb());
                 }
             });
         }

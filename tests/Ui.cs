@@ -67,6 +67,20 @@ namespace RootEX_GUI.Tests
             return canvas;
         }
 
+        public static Point MiddleOfSpline(Root root)
+        {
+            var points = root.SplinePoints[0].AllPoints;
+            return points[points.Count / 2];
+        }
+
+        /// <summary>
+        /// The colour that Paint gives the dot drawn for this spline point.
+        /// </summary>
+        public static int PixelAt(Form1 form, Point point)
+        {
+            return Paint(form).GetPixel(point.X + 1, point.Y + 1).ToArgb();
+        }
+
         /// <summary>
         /// Runs the test in a new empty working directory, where settings.txt is read and written.
         /// </summary>
