@@ -274,8 +274,16 @@ namespace RootEX_GUI
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            if (imgPlant != null)
+            if (imgPlant == null)
+                return;
+            try
+            {
                 SaveRsml();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Save");
+            }
         }
 
         /// <summary>
@@ -293,8 +301,15 @@ namespace RootEX_GUI
         {
             if (imgPlant == null)
                 return;
-            string maskPath = MakeMask();
-            new ShowMask(Path.Combine(imgsFolderPath, fileKey.Replace("_gt", "") + ".jpg"), maskPath).Show();
+            try
+            {
+                string maskPath = MakeMask();
+                new ShowMask(Path.Combine(imgsFolderPath, fileKey.Replace("_gt", "") + ".jpg"), maskPath).Show();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Mask");
+            }
         }
 
         /// <summary>

@@ -110,8 +110,8 @@ namespace RootEX_GUI
 
 
         /// <summary>
-        /// Any error while writing, such as a bad path, is swallowed, so the caller gets no sign
-        /// that the file was not written.
+        /// Any error while writing, such as a bad path, is passed on to the caller, so a file that
+        /// was not written is never taken as saved.
         /// </summary>
         public static void SerializeToRSML(RSMLData data, string filePath)
         {
@@ -125,7 +125,7 @@ namespace RootEX_GUI
             }
             catch (Exception)
             {
-
+                throw;
             }
 
         }

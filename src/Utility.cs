@@ -315,11 +315,11 @@ namespace RootEX_GUI
                                     if (sr.RootsPoints.FindIndex(pt => pt.X == point.X && pt.Y == point.Y) == 0)
                                     {
                                         
-                                        e.Graphics.FillRectangle(new SolidBrush(Color.Yellow), x2 - 2, y2 - 2, 7, 7);
+                                        e.Graphics.FillRectangle(Brushes.Yellow, x2 - 2, y2 - 2, 7, 7);
                                     }
                                     else if (sr.RootsPoints.FindIndex(pt => pt.X == point.X && pt.Y == point.Y) == sr.RootsPoints.Count - 1)
                                     {
-                                        e.Graphics.FillRectangle(new SolidBrush(Color.Red), x2 - 2, y2 - 2, 10, 10);
+                                        e.Graphics.FillRectangle(Brushes.Red, x2 - 2, y2 - 2, 10, 10);
                                     }
                                     else e.Graphics.FillEllipse(colorBrush, x2, y2, 5, 5);
 
@@ -338,13 +338,13 @@ namespace RootEX_GUI
                                 // the root colour.
                                 if (cnt == 0)
                                 {
-                                    e.Graphics.FillRectangle(new SolidBrush(Color.Black), x2 - 2, y2 - 2, 12, 12);
+                                    e.Graphics.FillRectangle(Brushes.Black, x2 - 2, y2 - 2, 12, 12);
                                 }
                                 else if (cnt == p.primaryRoots[idx].RootsPoints.Count-1)
                                 {
                                     e.Graphics.FillRectangle(colorBrush, x2 - 2, y2 - 2, 10, 10);
                                 }
-                                else if(cnt < p.primaryRoots[idx].RootsPoints.Count && cnt > 0)e.Graphics.FillEllipse(new SolidBrush(Color.Black), x2, y2, 5, 5);
+                                else if(cnt < p.primaryRoots[idx].RootsPoints.Count && cnt > 0)e.Graphics.FillEllipse(Brushes.Black, x2, y2, 5, 5);
                                 cnt++;
                             }
                             p.primaryRoots[idx].SplinePoints = splines.ToList();
@@ -394,8 +394,8 @@ namespace RootEX_GUI
                 {
                     if (outputImage.Height > panel6.ClientSize.Height)
                     {
-                        outputImage = new Bitmap(panel6.ClientSize.Height,
-                                         panel6.ClientSize.Height);
+                        outputImage = new Bitmap(Math.Min(panel6.ClientSize.Width, panel6.ClientSize.Height),
+                                         Math.Min(panel6.ClientSize.Width, panel6.ClientSize.Height));
                     }
                     else if (outputImage.Width > panel6.ClientSize.Width)
                     {
@@ -427,7 +427,7 @@ namespace RootEX_GUI
         {
             var pr = new Process
             {
-                StartInfo = new ProcessStartInfo($@"{pythonEnvPath.Replace("/", "\\")}", $@"{pythonScriptPath} {configPath} {pythonArgs}")
+                StartInfo = new ProcessStartInfo($@"{pythonEnvPath.Replace("/", "\\")}", $@"""{pythonScriptPath}"" ""{configPath}"" {pythonArgs}")
                 {
                     RedirectStandardOutput = false,
                     RedirectStandardError = false,

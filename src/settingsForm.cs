@@ -33,7 +33,7 @@ namespace RootEX_GUI
         public string maskOutputPath { get; private set; }
 
         /// <summary>
-        /// Counts the recognised lines; the text boxes are filled only when all four keys were
+        /// Counts the recognised lines; the text boxes are filled when at least one key was
         /// found.
         /// </summary>
         private int checkIfSettingsIsOk = 0;
@@ -54,32 +54,31 @@ namespace RootEX_GUI
                     string txt = "";
                     while ((txt = sr.ReadLine()) != null)
                     {
-                        // Contains matches anywhere in the line, so a path holding another key's
-                        // name also sets that key and adds to the count.
-                        if (txt.Contains("imgsFolderPath"))
+                        // Each line starts with its key, so a path holding another key's name
+                        // sets only its own key.
+                        if (txt.StartsWith("imgsFolderPath;"))
                         {
 
 
                             checkIfSettingsIsOk++;
                             // Only the text between the first and second ';' is kept, so a path
-                            // containing ';' is cut short. A line with no ';' throws
-                            // IndexOutOfRangeException.
+                            // containing ';' is cut short.
                             imgsFolderPath = txt.Split(';')[1];
 
                         }
-                        if (txt.Contains("rsmlFolderPath"))
+                        if (txt.StartsWith("rsmlFolderPath;"))
                         {
                             checkIfSettingsIsOk++;
                             rsmlFolderPath = txt.Split(';')[1];
 
                         }
-                        if (txt.Contains("rsmlOutputPath"))
+                        if (txt.StartsWith("rsmlOutputPath;"))
                         {
                             checkIfSettingsIsOk++;
                             rsmlOutputPath = txt.Split(';')[1];
 
                         }
-                        if (txt.Contains("maskOutputPath"))
+                        if (txt.StartsWith("maskOutputPath;"))
                         {
                             checkIfSettingsIsOk++;
                             maskOutputPath = txt.Split(';')[1];
@@ -89,9 +88,8 @@ namespace RootEX_GUI
                     }
                 }
             }
-            // With a partial file the properties still hold what was parsed, but the text boxes
-            // stay empty, and Save will then write empty paths.
-            if (File.Exists("settings.txt") && checkIfSettingsIsOk == 4)
+            // A partial file fills the boxes it names, so Save keeps those paths.
+            if (File.Exists("settings.txt") && checkIfSettingsIsOk > 0)
             {
 
                 txtImgs.Text = imgsFolderPath;
@@ -111,6 +109,7 @@ namespace RootEX_GUI
                 imgsFolderPath = folderBrowserDialog.SelectedPath;
                 txtImgs.Text = imgsFolderPath;
             }
+            folderBrowserDialog.Dispose();
 
         }
 
@@ -122,6 +121,7 @@ namespace RootEX_GUI
                 rsmlFolderPath = folderBrowserDialog.SelectedPath;
                 txtRSML.Text = rsmlFolderPath;
             }
+            folderBrowserDialog.Dispose();
         }
 
         private void btnOutput_Click(System.Object sender, System.EventArgs e)
@@ -132,6 +132,7 @@ namespace RootEX_GUI
                 rsmlOutputPath = folderBrowserDialog.SelectedPath;
                 txtOutput.Text = rsmlOutputPath;
             }
+            folderBrowserDialog.Dispose();
         }
 
         /// <summary>
@@ -170,6 +171,7 @@ namespace RootEX_GUI
                 maskOutputPath = folderBrowserDialog.SelectedPath;
                 txtmaskOutputPath.Text = maskOutputPath;
             }
+            folderBrowserDialog.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -31,7 +31,7 @@ namespace RootEX_GUI
         private void DisplayImages()
         {
             // Both bitmaps stay open for the life of the form because the picture boxes below
-            // display them directly.
+            // display them directly; Dispose releases them.
             Bitmap originalImg = new Bitmap(originalImagePath);
             Bitmap maskImg = new Bitmap(maskImagePath);
 
@@ -42,6 +42,8 @@ namespace RootEX_GUI
             {
                 // Thrown from the constructor, so a size mismatch means the form is never shown;
                 // the caller has to handle it.
+                originalImg.Dispose();
+                maskImg.Dispose();
                 throw new InvalidOperationException("The mask image must be the same size as the original image.");
             }
 
@@ -120,6 +122,11 @@ namespace RootEX_GUI
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                foreach (PictureBox pictureBox in Controls.OfType<PictureBox>())
+                    pictureBox.Image.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -282,8 +289,8 @@ namespace RootEX_GUI
 
 
         /// <summary>
-        /// Puts the clicked point after the start point of the nearest spline segment, and may also
-        /// extend the root at its source or its tip.
+        /// Puts the clicked point after the start point of the nearest spline segment, or moves it
+        /// to the root's source or tip when the click extends the root there.
         /// </summary>
         private static void leftCLick(MouseEventArgs e, int plantID, int rootID, Point imagePoint, ImagePlant imgPlant, bool isSelectingSource, bool isSelectingTip, int secondaryRootId)
         {
@@ -339,10 +346,10 @@ namespace RootEX_GUI
             if (isSelectingSource == false || isSelectingTip == false)
             {
                 // Only a primary root whose nearest spline point equals its first point gets a new
-                // source. The point is then in the list twice, once from the insert above and once
-                // at the front.
+                // source. The point inserted above moves to the front, so it is in the list once.
                 if ((closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.First()) && secondaryRootId == -1)
                 {
+                    imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Remove(imagePoint);
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Insert(0, imagePoint);
 
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].source = imagePoint;
@@ -353,6 +360,7 @@ namespace RootEX_GUI
                 {
                     if (closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Last())
                     {
+                        imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Remove(imagePoint);
                         imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Add(imagePoint);
                         imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).Tip = imagePoint;
                         Console.WriteLine("Secondary new tip");
@@ -361,6 +369,7 @@ namespace RootEX_GUI
                 }
                 else if (closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Last())
                 {
+                    imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Remove(imagePoint);
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Add(imagePoint);
 
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].Tip = imagePoint;
@@ -377,14 +386,16 @@ namespace RootEX_GUI
         public static XmlDocument OpenAndLoadRsmlFile(string rsmlFolderPath)
         {
             XmlDocument xmlDoc = new XmlDocument();
-            var openFileDialog = CreateOpenFileDialog(rsmlFolderPath);
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            using (var openFileDialog = CreateOpenFileDialog(rsmlFolderPath))
             {
-                xmlDoc = LoadRsml(openFileDialog.FileName);
-                return xmlDoc;
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    xmlDoc = LoadRsml(openFileDialog.FileName);
+                    return xmlDoc;
+                }
+                else
+                    return xmlDoc;
             }
-            else
-                return xmlDoc;
         }
 
         private static OpenFileDialog CreateOpenFileDialog(string rsmlFolderPath)
@@ -420,10 +431,14 @@ namespace RootEX_GUI
             // Annotation keys may end in "_gt"; the photo is stored as the plain key with ".jpg"
             // added.
             fileKey = fileKey.Replace("_gt", "");
-            // Copying into a new Bitmap leaves the loaded Image undisposed, so the source file
-            // stays locked until it is collected.
-            var originalImage = new Bitmap(Image.FromFile(Path.Combine(imgsFolderPath, fileKey + ".jpg")));
-            var backgroundImage = new Bitmap(Image.FromFile(Path.Combine(imgsFolderPath, fileKey + ".jpg")));
+            // The loaded Image is copied into new Bitmaps and disposed, so the source file is not
+            // kept locked.
+            Bitmap originalImage, backgroundImage;
+            using (Image photo = Image.FromFile(Path.Combine(imgsFolderPath, fileKey + ".jpg")))
+            {
+                originalImage = new Bitmap(photo);
+                backgroundImage = new Bitmap(photo);
+            }
             float aspaectRation = (float)backgroundImage.Width / backgroundImage.Height;
             // The display copy is scaled down only when the photo is taller or wider than the
             // primary screen.

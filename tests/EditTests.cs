@@ -116,7 +116,7 @@ namespace RootEX_GUI.Tests
         }
 
         [Fact]
-        public void LeftClickBeyondEndsExtendsPrimaryAndRightClickTakesSecondaryPoint()
+        public void LeftClickBeyondEndsExtendsRootsOnceAndRightClickTakesSecondaryPoint()
         {
             Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
@@ -125,11 +125,11 @@ namespace RootEX_GUI.Tests
                 Ui.ClickCell(form, "modifychbox", 0, true);
                 Point beyondSource = primary.RootsPoints.First() - new Size(0, 10);
                 Point beyondTip = primary.RootsPoints.Last() + new Size(0, 10);
+                Point[] points = primary.RootsPoints.ToArray();
                 Ui.ClickPicture(form, MouseButtons.Left, beyondSource);
                 Ui.ClickPicture(form, MouseButtons.Left, beyondTip);
-                Assert.Equal(beyondSource, primary.RootsPoints.First());
+                Assert.Equal(new[] { beyondSource }.Concat(points).Concat(new[] { beyondTip }), primary.RootsPoints);
                 Assert.Equal(beyondSource, plant.source);
-                Assert.Equal(beyondTip, primary.RootsPoints.Last());
                 Assert.Equal(beyondTip, primary.Tip);
 
                 int primaryCount = primary.RootsPoints.Count;
@@ -137,6 +137,9 @@ namespace RootEX_GUI.Tests
                 Point shared = secondary.RootsPoints[0];
                 Assert.Contains(shared, primary.RootsPoints);
                 Ui.ClickCell(form, "modifychbox", 1, true);
+                Point secondaryTip = secondary.RootsPoints.Last() + new Size(6, 6);
+                Ui.ClickPicture(form, MouseButtons.Left, secondaryTip);
+                Assert.Equal(new[] { secondaryTip }, secondary.RootsPoints.Skip(3));
                 Ui.ClickPicture(form, MouseButtons.Right, shared + new Size(1, 1));
                 Assert.DoesNotContain(shared, secondary.RootsPoints);
                 Assert.Equal(primaryCount, primary.RootsPoints.Count);

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using RootEX_GUI.Models;
 using Xunit;
@@ -12,7 +13,7 @@ namespace RootEX_GUI.Tests
     public class SaveTests
     {
         [Fact]
-        public void SavedAnnotationOpensAgainWithTheSamePointsAndEdits()
+        public void SavedAnnotationOpensAgainWithTheSamePointsAndEditsAndAFailedWriteThrows()
         {
             Sample.WithOpenForm((form, imgPlant, dgv) =>
             {
@@ -32,6 +33,10 @@ namespace RootEX_GUI.Tests
                     Assert.All(before[i].Zip(after[i].RootsPoints, (b, a) => (b, a)), pair =>
                         Assert.True(Math.Abs(pair.a.X - pair.b.X) <= 1 && Math.Abs(pair.a.Y - pair.b.Y) <= 1));
                 }
+
+                typeof(Form1).GetField("rsmlOutputPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, Path.Combine(Environment.CurrentDirectory, "missing"));
+                var error = Assert.Throws<TargetInvocationException>(() => Ui.Call(form, "SaveRsml"));
+                Assert.IsType<DirectoryNotFoundException>(error.InnerException);
             });
         }
 

@@ -8,7 +8,7 @@ namespace RootEX_GUI.Tests
     public class SettingsTests
     {
         [Fact]
-        public void SavedPathsAreReadBackAndPartialFileLeavesBoxesEmpty()
+        public void SavedPathsAreReadBackAndPartialFileFillsItsBoxes()
         {
             Ui.InTempDirectory(dir =>
             {
@@ -33,7 +33,7 @@ namespace RootEX_GUI.Tests
                 using (settingsForm sf = new settingsForm())
                 {
                     Assert.Equal(dir, sf.imgsFolderPath);
-                    Assert.Equal("", sf.Controls["txtImgs"].Text);
+                    Assert.Equal(dir, sf.Controls["txtImgs"].Text);
                 }
             });
         }
