@@ -11,8 +11,8 @@ using RootEX_GUI.Models;
 namespace RootEX_GUI
 {
     /// <summary>
-    /// Main window: the photo with its roots drawn over it in panel6, the root table beside it and
-    /// the button row above.
+    /// Main window: the photo with its roots drawn over it in panelImage, the root table beside it
+    /// and the button row above.
     /// </summary>
     public class Form1 : Form
     {
@@ -24,7 +24,7 @@ namespace RootEX_GUI
         private Button btnNewRoot;
         private Button btnNewSecondaryRoot;
         private Button btnSettings;
-        private Panel panel6;
+        private Panel panelImage;
         private PictureBox pcbPlant;
         private DataGridView dgvRoots;
 
@@ -34,8 +34,8 @@ namespace RootEX_GUI
         private string maskOutputPath;
 
         /// <summary>
-        /// Every root point is in the pixels of backgroundImage, the photo fitted to panel6 and
-        /// shown in pcbPlant.
+        /// Every root point is in the pixels of backgroundImage, the photo fitted to panelImage
+        /// and shown in pcbPlant.
         /// </summary>
         private ImagePlant imgPlant;
         private string fileKey;
@@ -85,7 +85,7 @@ namespace RootEX_GUI
             if (xmlDoc.DocumentElement == null)
                 return;
             (fileKey, originalImage, backgroundImage, aspect) = GuiUtility.SetupImage(xmlDoc, imgsFolderPath);
-            backgroundImage = Utility.Adjust(backgroundImage, panel6, aspect);
+            backgroundImage = Utility.Adjust(backgroundImage, panelImage, aspect);
             pcbPlant.Size = backgroundImage.Size;
             pcbPlant.Image = backgroundImage;
 
@@ -240,7 +240,7 @@ namespace RootEX_GUI
             Plant plant = imgPlant?.PlantsList.Find(p => p.IsClicked);
             if (plant == null)
                 return;
-            PrimaryRoot primaryRoot = new PrimaryRoot { Id = plant.getAvaiablePrimaryID() };
+            PrimaryRoot primaryRoot = new PrimaryRoot { Id = plant.getAvailablePrimaryID() };
             plant.primaryRoots.Add(primaryRoot);
             StartNewRoot(plant, primaryRoot, null);
         }
@@ -251,7 +251,7 @@ namespace RootEX_GUI
             PrimaryRoot primaryRoot = plant?.primaryRoots.Find(r => r.IsClicked);
             if (primaryRoot == null)
                 return;
-            SecondaryRoot secondaryRoot = new SecondaryRoot { Id = primaryRoot.getAvaiablePrimaryID() };
+            SecondaryRoot secondaryRoot = new SecondaryRoot { Id = primaryRoot.getAvailableSecondaryID() };
             primaryRoot.SecondaryRoots.Add(secondaryRoot);
             StartNewRoot(plant, primaryRoot, secondaryRoot);
         }
@@ -357,11 +357,11 @@ namespace RootEX_GUI
             this.btnNewRoot = new System.Windows.Forms.Button();
             this.btnNewSecondaryRoot = new System.Windows.Forms.Button();
             this.btnSettings = new System.Windows.Forms.Button();
-            this.panel6 = new System.Windows.Forms.Panel();
+            this.panelImage = new System.Windows.Forms.Panel();
             this.pcbPlant = new System.Windows.Forms.PictureBox();
             this.dgvRoots = new System.Windows.Forms.DataGridView();
             this.panelButtons.SuspendLayout();
-            this.panel6.SuspendLayout();
+            this.panelImage.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pcbPlant)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvRoots)).BeginInit();
             this.SuspendLayout();
@@ -466,15 +466,15 @@ namespace RootEX_GUI
             this.btnSettings.UseVisualStyleBackColor = true;
             this.btnSettings.Click += new System.EventHandler(this.btnSettings_Click);
             // 
-            // panel6
+            // panelImage
             // 
-            this.panel6.AutoScroll = true;
-            this.panel6.Controls.Add(this.pcbPlant);
-            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel6.Location = new System.Drawing.Point(0, 70);
-            this.panel6.Name = "panel6";
-            this.panel6.Size = new System.Drawing.Size(580, 570);
-            this.panel6.TabIndex = 1;
+            this.panelImage.AutoScroll = true;
+            this.panelImage.Controls.Add(this.pcbPlant);
+            this.panelImage.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelImage.Location = new System.Drawing.Point(0, 70);
+            this.panelImage.Name = "panelImage";
+            this.panelImage.Size = new System.Drawing.Size(580, 570);
+            this.panelImage.TabIndex = 1;
             // 
             // pcbPlant
             // 
@@ -505,13 +505,13 @@ namespace RootEX_GUI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1100, 640);
-            this.Controls.Add(this.panel6);
+            this.Controls.Add(this.panelImage);
             this.Controls.Add(this.dgvRoots);
             this.Controls.Add(this.panelButtons);
             this.Name = "Form1";
             this.Text = "RootEX GUI";
             this.panelButtons.ResumeLayout(false);
-            this.panel6.ResumeLayout(false);
+            this.panelImage.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pcbPlant)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvRoots)).EndInit();
             this.ResumeLayout(false);

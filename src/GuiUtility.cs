@@ -16,9 +16,9 @@ namespace RootEX_GUI
     {
 
 
-        public static void AddDataGridViewColumns(DataGridView dgw)
+        public static void AddDataGridViewColumns(DataGridView dgv)
         {
-            dgw.Columns.AddRange(new DataGridViewColumn[]{
+            dgv.Columns.AddRange(new DataGridViewColumn[]{
                 new DataGridViewCheckBoxColumn { HeaderText = "Visible", Name = "checkBoxVisible" },
                 new DataGridViewTextBoxColumn { HeaderText = "Plants", Name = "Plant" },
                 new DataGridViewTextBoxColumn { HeaderText = "Root", Name = "Root" },
@@ -65,7 +65,7 @@ namespace RootEX_GUI
         /// </summary>
         public static void AddPoint(int plantID, int rootID, MouseEventArgs e, Point imagePoint, PictureBox pcbPlant, ImagePlant imgPlant, bool isSelectingSource, bool isSelectingTip, int secondaryRootId)
         {
-            leftCLick(e, plantID, rootID, imagePoint, imgPlant, isSelectingSource, isSelectingTip, secondaryRootId);
+            LeftClick(e, plantID, rootID, imagePoint, imgPlant, isSelectingSource, isSelectingTip, secondaryRootId);
 
 
             using (Graphics gr = pcbPlant.CreateGraphics())
@@ -80,13 +80,13 @@ namespace RootEX_GUI
         /// Puts the clicked point after the start point of the nearest spline segment, or moves it
         /// to the root's source or tip when the click extends the root there.
         /// </summary>
-        private static void leftCLick(MouseEventArgs e, int plantID, int rootID, Point imagePoint, ImagePlant imgPlant, bool isSelectingSource, bool isSelectingTip, int secondaryRootId)
+        private static void LeftClick(MouseEventArgs e, int plantID, int rootID, Point imagePoint, ImagePlant imgPlant, bool isSelectingSource, bool isSelectingTip, int secondaryRootId)
         {
 
 
-            var imagePointTmpList = new List<Point>();
-            Point closestImagePointPB = new Point(0, 0);
-            int closestImagePointPBIndex = 0;
+            var closestPointPerSegment = new List<Point>();
+            Point closestSplinePoint = new Point(0, 0);
+            int closestSegmentIndex = 0;
             var rootIndex = imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots
             .FindIndex(p => p.Id == rootID);
 
@@ -104,16 +104,16 @@ namespace RootEX_GUI
                 listRoots = secondaryRoot.SplinePoints;
             }
             // Finds the point nearest the click in each spline segment, then picks the nearest of
-            // those, so the segment index matches imagePointTmpList.
+            // those, so the segment index matches closestPointPerSegment.
             foreach (var item in listRoots)
             {
-                imagePointTmpList.Add(Utility.FindClosestPoint(item.AllPoints, imagePoint));
+                closestPointPerSegment.Add(Utility.FindClosestPoint(item.AllPoints, imagePoint));
             }
-            closestImagePointPB = Utility.FindClosestPoint(imagePointTmpList, imagePoint);
-            closestImagePointPBIndex = imagePointTmpList.IndexOf(closestImagePointPB);
+            closestSplinePoint = Utility.FindClosestPoint(closestPointPerSegment, imagePoint);
+            closestSegmentIndex = closestPointPerSegment.IndexOf(closestSplinePoint);
             if (secondaryRootId == -1)
             {
-                var hierarchy = imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SplinePoints[closestImagePointPBIndex];
+                var hierarchy = imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SplinePoints[closestSegmentIndex];
 
                 // If InitP is not in RootsPoints, IndexOf gives -1 and the point is inserted at
                 // index 0.
@@ -122,7 +122,7 @@ namespace RootEX_GUI
             }
             else
             {
-                var hierarchy = secondaryRoot.SplinePoints[closestImagePointPBIndex];
+                var hierarchy = secondaryRoot.SplinePoints[closestSegmentIndex];
 
                 var insertIndex = secondaryRoot.RootsPoints.IndexOf(hierarchy.InitP);
                 imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Insert(insertIndex + 1, imagePoint);
@@ -135,7 +135,7 @@ namespace RootEX_GUI
             {
                 // Only a primary root whose nearest spline point equals its first point gets a new
                 // source. The point inserted above moves to the front, so it is in the list once.
-                if ((closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.First()) && secondaryRootId == -1)
+                if ((closestSplinePoint == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.First()) && secondaryRootId == -1)
                 {
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Remove(imagePoint);
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Insert(0, imagePoint);
@@ -146,7 +146,7 @@ namespace RootEX_GUI
                 // Secondary roots only get a new tip here; their source is never moved.
                 if (secondaryRootId != -1)
                 {
-                    if (closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Last())
+                    if (closestSplinePoint == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Last())
                     {
                         imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Remove(imagePoint);
                         imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].SecondaryRoots.Find(p => p.Id == secondaryRootId).RootsPoints.Add(imagePoint);
@@ -155,7 +155,7 @@ namespace RootEX_GUI
 
                     }
                 }
-                else if (closestImagePointPB == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Last())
+                else if (closestSplinePoint == imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Last())
                 {
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Remove(imagePoint);
                     imgPlant.PlantsList[imgPlant.PlantsList.FindIndex(p => p.id == plantID)].primaryRoots[rootIndex].RootsPoints.Add(imagePoint);
@@ -205,16 +205,16 @@ namespace RootEX_GUI
 
         }
 
-        public static (string fileKey, Bitmap originalImage, Bitmap backgroundImage, float aspaectRation) SetupImage(XmlDocument xmlDoc, string imgsFolderPath)
+        public static (string fileKey, Bitmap originalImage, Bitmap backgroundImage, float aspectRatio) SetupImage(XmlDocument xmlDoc, string imgsFolderPath)
         {
             // Throws NullReferenceException if the file has no file-key element.
             string fileKey = xmlDoc.SelectSingleNode("//file-key").InnerText;
-            (var originalImage, var backgroundImage, var aspaectRation) = LoadImages(fileKey, imgsFolderPath);
+            (var originalImage, var backgroundImage, var aspectRatio) = LoadImages(fileKey, imgsFolderPath);
 
-            return (fileKey, originalImage, backgroundImage, aspaectRation);
+            return (fileKey, originalImage, backgroundImage, aspectRatio);
         }
 
-        private static (Bitmap originalImage, Bitmap backgroundImage, float aspaectRation) LoadImages(string fileKey, string imgsFolderPath)
+        private static (Bitmap originalImage, Bitmap backgroundImage, float aspectRatio) LoadImages(string fileKey, string imgsFolderPath)
         {
             // Annotation keys may end in "_gt"; the photo is stored as the plain key with ".jpg"
             // added.
@@ -227,19 +227,19 @@ namespace RootEX_GUI
                 originalImage = new Bitmap(photo);
                 backgroundImage = new Bitmap(photo);
             }
-            float aspaectRation = (float)backgroundImage.Width / backgroundImage.Height;
+            float aspectRatio = (float)backgroundImage.Width / backgroundImage.Height;
             // The display copy is scaled down only when the photo is taller or wider than the
             // primary screen.
             if (Screen.PrimaryScreen.Bounds.Height < backgroundImage.Height || Screen.PrimaryScreen.Bounds.Width < backgroundImage.Width)
             {
                 // The copy fits the screen and keeps the aspect ratio. For example, a 1920x1080
                 // screen and an image with ratio 1.5 give a bitmap of 1620x1080.
-                int width = Math.Min(Screen.PrimaryScreen.Bounds.Width, Convert.ToInt32(Screen.PrimaryScreen.Bounds.Height * aspaectRation));
+                int width = Math.Min(Screen.PrimaryScreen.Bounds.Width, Convert.ToInt32(Screen.PrimaryScreen.Bounds.Height * aspectRatio));
                 backgroundImage = new Bitmap(backgroundImage,
                                              width,
-                                             Convert.ToInt32(width / aspaectRation));
+                                             Convert.ToInt32(width / aspectRatio));
             }
-            return (originalImage, backgroundImage, aspaectRation);
+            return (originalImage, backgroundImage, aspectRatio);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace RootEX_GUI
         /// <summary>
         /// Next free primary Id: highest Id plus one, so 1 for an empty plant.
         /// </summary>
-        public int getAvaiablePrimaryID()
+        public int getAvailablePrimaryID()
         {
             int idx = 0;
             foreach (PrimaryRoot primaryRoot in primaryRoots)

@@ -25,7 +25,7 @@ namespace RootEX_GUI
             {
                 //creo il root che contiene le primary e le rispettive secondary
 
-                List<RSMLRoot> RSMLrootPrimedList = new List<RSMLRoot>();
+                List<RSMLRoot> RSMLprimaryRootList = new List<RSMLRoot>();
 
 
                 foreach (int key in pl.getAllIds())
@@ -33,10 +33,10 @@ namespace RootEX_GUI
                     // Ids come from the same list, so the lookup always succeeds unless two
                     // primaries share an Id, in which case both entries use the first one.
                     int primIndex = pl.primaryRoots.FindIndex(p => p.Id == key);
-                    List<RSMLRoot> RSMLrootList = new List<RSMLRoot>();
+                    List<RSMLRoot> RSMLsecondaryRootList = new List<RSMLRoot>();
                     foreach (SecondaryRoot sr in pl.primaryRoots[primIndex].SecondaryRoots)
                     {
-                        RSMLrootList.Add(new RSMLRoot
+                        RSMLsecondaryRootList.Add(new RSMLRoot
                         {
                             Id = cnt + "." + key + "." + sr.Id,
                             Label = "secondary",
@@ -46,7 +46,7 @@ namespace RootEX_GUI
                                 {
                                     controlpointseparation = 50,
                                     tension = 0.5f,
-                                    rootPoint = trasformPointsToRSMLPoints(sr.RootsPoints, aspect, pcbPlant, backgroundImage, notResizedImg)
+                                    rootPoint = transformPointsToRSMLPoints(sr.RootsPoints, aspect, pcbPlant, backgroundImage, notResizedImg)
                                 }
                             }
                         });
@@ -54,7 +54,7 @@ namespace RootEX_GUI
                     }
 
 
-                    RSMLrootPrimedList.Add(new RSMLRoot
+                    RSMLprimaryRootList.Add(new RSMLRoot
                     {
                         Id = cnt + "." + key,
                         Label = "primary",
@@ -64,10 +64,10 @@ namespace RootEX_GUI
                             {
                                 controlpointseparation = 50,
                                 tension = 0.5f,
-                                rootPoint = trasformPointsToRSMLPoints(pl.primaryRoots[primIndex].RootsPoints, aspect, pcbPlant, backgroundImage, notResizedImg)
+                                rootPoint = transformPointsToRSMLPoints(pl.primaryRoots[primIndex].RootsPoints, aspect, pcbPlant, backgroundImage, notResizedImg)
                             }
                         },
-                        root = RSMLrootList
+                        root = RSMLsecondaryRootList
                     });
                 }
 
@@ -76,7 +76,7 @@ namespace RootEX_GUI
                     Id = cnt.ToString(),
                     Label = "barley",
                     annotations = "annotation",
-                    root = RSMLrootPrimedList
+                    root = RSMLprimaryRootList
                 });
 
                 cnt++;
@@ -135,19 +135,19 @@ namespace RootEX_GUI
         /// wide, displayed 500 wide gives ratio 4, so x 120 becomes 480. Convert.ToInt32 rounds
         /// halves to even.
         /// </summary>
-        public static List<RSMLPoint> trasformPointsToRSMLPoints(List<Point> lop, double aspect, PictureBox pcbPlant, Image backgroundImage, Bitmap notResizedImg)
+        public static List<RSMLPoint> transformPointsToRSMLPoints(List<Point> points, double aspect, PictureBox pcbPlant, Image backgroundImage, Bitmap notResizedImg)
         {
-            List<RSMLPoint> loRp = new List<RSMLPoint>();
+            List<RSMLPoint> rsmlPoints = new List<RSMLPoint>();
 
-            foreach (Point point in lop)
+            foreach (Point point in points)
             {
                 double widthRatio = Convert.ToDouble(notResizedImg.Width) / Convert.ToDouble(backgroundImage.Width);
                 double heightRatio = Convert.ToDouble(notResizedImg.Height) / Convert.ToDouble(backgroundImage.Height);
                 Point test123 = new Point(Convert.ToInt32(point.X * widthRatio), Convert.ToInt32(point.Y * heightRatio));
-                loRp.Add(new RSMLPoint(Convert.ToInt32(test123.X), Convert.ToInt32(test123.Y)));
+                rsmlPoints.Add(new RSMLPoint(Convert.ToInt32(test123.X), Convert.ToInt32(test123.Y)));
                 
             }
-            return loRp;
+            return rsmlPoints;
         }
     }
 

@@ -46,7 +46,7 @@ namespace RootEX_GUI
         /// by deleted roots are not reused.
         /// </summary>
         public 
-            int getAvaiablePrimaryID()
+            int getAvailableSecondaryID()
         {
             int idx = 0;
             foreach(SecondaryRoot sr in SecondaryRoots)

@@ -89,9 +89,9 @@ namespace RootEX_GUI
         public static (Point, Point) FindClosestPoints(List<Point> points, Point referencePoint, double threshold)
         {
             double minDistance = double.MaxValue;
-            double minDistance1 = double.MaxValue;
+            double secondDistance = double.MaxValue;
             Point closestPoint = new Point();
-            Point closestPoint1 = new Point();
+            Point secondClosestPoint = new Point();
 
             foreach (var point in points)
             {
@@ -99,17 +99,17 @@ namespace RootEX_GUI
 
                 // Strictly between the current best and second best: a point at the same distance
                 // as the best is not taken as second.
-                if (distance < minDistance1 && distance > minDistance)
+                if (distance < secondDistance && distance > minDistance)
                 {
-                    closestPoint1 = point;
-                    minDistance1 = distance;
+                    secondClosestPoint = point;
+                    secondDistance = distance;
                 }
                 if (distance < minDistance)
                 {
                     if (distance < threshold)
                     {
-                        closestPoint1 = closestPoint; //il vecchio più vicino diventa il secondo
-                        minDistance1 = minDistance;
+                        secondClosestPoint = closestPoint; //il vecchio più vicino diventa il secondo
+                        secondDistance = minDistance;
                     }
 
 
@@ -118,7 +118,7 @@ namespace RootEX_GUI
                 }
             }
 
-            return (closestPoint, closestPoint1);
+            return (closestPoint, secondClosestPoint);
         }
 
         public static double CalculateDistance(Point point1, Point point2)
@@ -278,50 +278,50 @@ namespace RootEX_GUI
         /// Builds a copy of image scaled to fit the panel's client area; aspect is expected to be
         /// width divided by height. An image that already fits keeps its size.
         /// </summary>
-        public static Bitmap Adjust(Bitmap image, System.Windows.Forms.Panel panel6, float aspect)
+        public static Bitmap Adjust(Bitmap image, System.Windows.Forms.Panel panel, float aspect)
         {
             Bitmap outputImage = new Bitmap(image.Width, image.Height);
 
-            if (outputImage.Width > panel6.ClientSize.Width || outputImage.Height > panel6.ClientSize.Height)
+            if (outputImage.Width > panel.ClientSize.Width || outputImage.Height > panel.ClientSize.Height)
             {
                 // Each branch fits one side first, then checks the other side again, so the result
                 // does not exceed the panel on either side.
                 if (outputImage.Height > outputImage.Width)
                 {//immagine più alta
-                    if (outputImage.Height > panel6.ClientSize.Height)
-                        outputImage = new Bitmap(Convert.ToInt32(panel6.ClientSize.Height * aspect),
-                                          panel6.ClientSize.Height);
-                    if (outputImage.Width > panel6.ClientSize.Width)
-                        outputImage = new Bitmap(panel6.ClientSize.Width,
-                                          Convert.ToInt32(panel6.ClientSize.Width / aspect));
+                    if (outputImage.Height > panel.ClientSize.Height)
+                        outputImage = new Bitmap(Convert.ToInt32(panel.ClientSize.Height * aspect),
+                                          panel.ClientSize.Height);
+                    if (outputImage.Width > panel.ClientSize.Width)
+                        outputImage = new Bitmap(panel.ClientSize.Width,
+                                          Convert.ToInt32(panel.ClientSize.Width / aspect));
 
                 }
                 else if (outputImage.Height < outputImage.Width)
                 {//immagine orizzontale
 
-                    if (outputImage.Width > panel6.ClientSize.Width)
-                        outputImage = new Bitmap(panel6.ClientSize.Width,
-                                          Convert.ToInt32(panel6.ClientSize.Width / aspect));
-                    if (outputImage.Height > panel6.ClientSize.Height)
-                        outputImage = new Bitmap(Convert.ToInt32(panel6.ClientSize.Height * aspect),
-                                          panel6.ClientSize.Height);
+                    if (outputImage.Width > panel.ClientSize.Width)
+                        outputImage = new Bitmap(panel.ClientSize.Width,
+                                          Convert.ToInt32(panel.ClientSize.Width / aspect));
+                    if (outputImage.Height > panel.ClientSize.Height)
+                        outputImage = new Bitmap(Convert.ToInt32(panel.ClientSize.Height * aspect),
+                                          panel.ClientSize.Height);
                 }
                 else //quadrata
                 {
-                    if (outputImage.Height > panel6.ClientSize.Height)
+                    if (outputImage.Height > panel.ClientSize.Height)
                     {
-                        outputImage = new Bitmap(Math.Min(panel6.ClientSize.Width, panel6.ClientSize.Height),
-                                         Math.Min(panel6.ClientSize.Width, panel6.ClientSize.Height));
+                        outputImage = new Bitmap(Math.Min(panel.ClientSize.Width, panel.ClientSize.Height),
+                                         Math.Min(panel.ClientSize.Width, panel.ClientSize.Height));
                     }
-                    else if (outputImage.Width > panel6.ClientSize.Width)
+                    else if (outputImage.Width > panel.ClientSize.Width)
                     {
-                        outputImage = new Bitmap(panel6.ClientSize.Width,
-                                       panel6.ClientSize.Width);
+                        outputImage = new Bitmap(panel.ClientSize.Width,
+                                       panel.ClientSize.Width);
                     }
                     else
                     {
-                        outputImage = new Bitmap(panel6.ClientSize.Width,
-                                       panel6.ClientSize.Height);
+                        outputImage = new Bitmap(panel.ClientSize.Width,
+                                       panel.ClientSize.Height);
                     }
                     
 
