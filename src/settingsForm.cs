@@ -23,8 +23,8 @@ namespace RootEX_GUI
         private Label label3;
         private Button btnOutput;
         private TextBox txtOutput;
-        private Label ma;
-        private Button button1;
+        private Label lblMaskOutput;
+        private Button btnMaskOutput;
         private TextBox txtmaskOutputPath;
 
         public string imgsFolderPath { get; private set; }
@@ -36,7 +36,7 @@ namespace RootEX_GUI
         /// Counts the recognised lines; the text boxes are filled when at least one key was
         /// found.
         /// </summary>
-        private int checkIfSettingsIsOk = 0;
+        private int keysFound = 0;
         private System.ComponentModel.IContainer components = null;
 
         public settingsForm()
@@ -60,7 +60,7 @@ namespace RootEX_GUI
                         {
 
 
-                            checkIfSettingsIsOk++;
+                            keysFound++;
                             // Only the text between the first and second ';' is kept, so a path
                             // containing ';' is cut short.
                             imgsFolderPath = txt.Split(';')[1];
@@ -68,19 +68,19 @@ namespace RootEX_GUI
                         }
                         if (txt.StartsWith("rsmlFolderPath;"))
                         {
-                            checkIfSettingsIsOk++;
+                            keysFound++;
                             rsmlFolderPath = txt.Split(';')[1];
 
                         }
                         if (txt.StartsWith("rsmlOutputPath;"))
                         {
-                            checkIfSettingsIsOk++;
+                            keysFound++;
                             rsmlOutputPath = txt.Split(';')[1];
 
                         }
                         if (txt.StartsWith("maskOutputPath;"))
                         {
-                            checkIfSettingsIsOk++;
+                            keysFound++;
                             maskOutputPath = txt.Split(';')[1];
 
                         }
@@ -89,7 +89,7 @@ namespace RootEX_GUI
                 }
             }
             // A partial file fills the boxes it names, so Save keeps those paths.
-            if (File.Exists("settings.txt") && checkIfSettingsIsOk > 0)
+            if (File.Exists("settings.txt") && keysFound > 0)
             {
 
                 txtImgs.Text = imgsFolderPath;
@@ -163,7 +163,7 @@ namespace RootEX_GUI
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnMaskOutput_Click(object sender, EventArgs e)
         {
             var folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
@@ -195,8 +195,8 @@ namespace RootEX_GUI
             this.label3 = new System.Windows.Forms.Label();
             this.btnOutput = new System.Windows.Forms.Button();
             this.txtOutput = new System.Windows.Forms.TextBox();
-            this.ma = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.lblMaskOutput = new System.Windows.Forms.Label();
+            this.btnMaskOutput = new System.Windows.Forms.Button();
             this.txtmaskOutputPath = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
@@ -290,24 +290,24 @@ namespace RootEX_GUI
             this.txtOutput.Size = new System.Drawing.Size(252, 20);
             this.txtOutput.TabIndex = 9;
             // 
-            // ma
+            // lblMaskOutput
             // 
-            this.ma.AutoSize = true;
-            this.ma.Location = new System.Drawing.Point(26, 188);
-            this.ma.Name = "ma";
-            this.ma.Size = new System.Drawing.Size(100, 13);
-            this.ma.TabIndex = 14;
-            this.ma.Text = "Mask Output Folder";
+            this.lblMaskOutput.AutoSize = true;
+            this.lblMaskOutput.Location = new System.Drawing.Point(26, 188);
+            this.lblMaskOutput.Name = "lblMaskOutput";
+            this.lblMaskOutput.Size = new System.Drawing.Size(100, 13);
+            this.lblMaskOutput.TabIndex = 14;
+            this.lblMaskOutput.Text = "Mask Output Folder";
             // 
-            // button1
+            // btnMaskOutput
             // 
-            this.button1.Location = new System.Drawing.Point(287, 188);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(40, 36);
-            this.button1.TabIndex = 13;
-            this.button1.Text = "...";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnMaskOutput.Location = new System.Drawing.Point(287, 188);
+            this.btnMaskOutput.Name = "btnMaskOutput";
+            this.btnMaskOutput.Size = new System.Drawing.Size(40, 36);
+            this.btnMaskOutput.TabIndex = 13;
+            this.btnMaskOutput.Text = "...";
+            this.btnMaskOutput.UseVisualStyleBackColor = true;
+            this.btnMaskOutput.Click += new System.EventHandler(this.btnMaskOutput_Click);
             // 
             // txtmaskOutputPath
             // 
@@ -321,8 +321,8 @@ namespace RootEX_GUI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(358, 329);
-            this.Controls.Add(this.ma);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.lblMaskOutput);
+            this.Controls.Add(this.btnMaskOutput);
             this.Controls.Add(this.txtmaskOutputPath);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.btnOutput);
