@@ -49,11 +49,7 @@ namespace RootEX_GUI
         /// </summary>
         public SecondaryRoot GetClickedSecondaryRoot()
         {
-            SecondaryRoot sr;
-
-            sr = primaryRoots.SelectMany(p => p.SecondaryRoots).FirstOrDefault(s => s.IsClicked);
-
-            return sr;
+            return primaryRoots.SelectMany(p => p.SecondaryRoots).FirstOrDefault(s => s.IsClicked);
         }
 
         /// <summary>
@@ -62,18 +58,15 @@ namespace RootEX_GUI
         /// </summary>
         public PrimaryRoot GetPrimaryRootByClickedSecondary()
         {
-            PrimaryRoot pr;
             foreach (PrimaryRoot p in primaryRoots)
             {
                 if (p.SecondaryRoots.Any(s => s.IsClicked))
                 {
-                    pr = p;
-                    return pr;
+                    return p;
                 }
             }
 
-            pr = null;
-            return pr;
+            return null;
         }
 
     }

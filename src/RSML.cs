@@ -85,7 +85,7 @@ namespace RootEX_GUI
 
 
 
-            RSMLData rsmlData = new RSMLData
+            return new RSMLData
             {
                 Metadata = new Metadata
                 {
@@ -102,9 +102,6 @@ namespace RootEX_GUI
                     Plants = RSMLplantlist
                 }
             };
-
-
-            return rsmlData;
         }
 
 
@@ -115,17 +112,10 @@ namespace RootEX_GUI
         /// </summary>
         public static void SerializeToRSML(RSMLData data, string filePath)
         {
-            try
+            XmlSerializer serializer = new XmlSerializer(typeof(RSMLData));
+            using (StreamWriter writer = new StreamWriter(filePath))
             {
-                XmlSerializer serializer = new XmlSerializer(typeof(RSMLData));
-                using (StreamWriter writer = new StreamWriter(filePath))
-                {
-                    serializer.Serialize(writer, data);
-                }
-            }
-            catch (Exception)
-            {
-                throw;
+                serializer.Serialize(writer, data);
             }
 
         }
@@ -143,8 +133,7 @@ namespace RootEX_GUI
             {
                 double widthRatio = Convert.ToDouble(notResizedImg.Width) / Convert.ToDouble(backgroundImage.Width);
                 double heightRatio = Convert.ToDouble(notResizedImg.Height) / Convert.ToDouble(backgroundImage.Height);
-                Point test123 = new Point(Convert.ToInt32(point.X * widthRatio), Convert.ToInt32(point.Y * heightRatio));
-                rsmlPoints.Add(new RSMLPoint(Convert.ToInt32(test123.X), Convert.ToInt32(test123.Y)));
+                rsmlPoints.Add(new RSMLPoint(Convert.ToInt32(point.X * widthRatio), Convert.ToInt32(point.Y * heightRatio)));
                 
             }
             return rsmlPoints;

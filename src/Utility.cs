@@ -45,9 +45,7 @@ namespace RootEX_GUI
         public static List<SplineHierarchy> GenerateSpline(List<Point> waypoints)
         {
 
-            CardinalSpline spline = new CardinalSpline(waypoints);
-            List<SplineHierarchy> splinePoints = spline.CalculateSplinePoints();
-            return splinePoints;
+            return new CardinalSpline(waypoints).CalculateSplinePoints();
         }
 
         /// <summary>
@@ -169,10 +167,10 @@ namespace RootEX_GUI
                     key = keys.ElementAt(i);
                     // The incoming colorCNT is overwritten: the colour index is the root's Id, so
                     // each Id needs an entry in ColorList.
-                    colorCNT = Int32.Parse(key.ToString());
+                    colorCNT = key;
                     // Looked up by Id so the index matches the Id taken from keys, which come from
                     // the same list in the same order.
-                    idx = (int)imgPlant.PlantsList[plantCNT].primaryRoots.FindIndex(pr => pr.Id == keys.ElementAt(i));
+                    idx = imgPlant.PlantsList[plantCNT].primaryRoots.FindIndex(pr => pr.Id == keys.ElementAt(i));
 
                     List<Point> newPos = new List<Point>();
 
