@@ -246,19 +246,19 @@ namespace RootEX_GUI
         /// Root IDs are dotted strings; the second part is the primary root's number, and it must
         /// parse as an int.
         /// </summary>
-        public static PrimaryRoot CreatePrimaryRootFromXml(XmlDocument xmlDoc, XmlNode plantNode, XmlNode root,
+        public static PrimaryRoot CreatePrimaryRootFromXml(XmlDocument xmlDoc, XmlNode plantNode, XmlNode rootId,
                                           Bitmap originalImage, Image backgroundImage)
         {
             PrimaryRoot rootObject = new PrimaryRoot
             {
-                Id = int.Parse(root.Value.Split('.')[1]),
+                Id = int.Parse(rootId.Value.Split('.')[1]),
                 RootsPoints = new List<Point>(),
                 RootsColor = Color.AliceBlue,
                 IsVisible = true
             };
             // The leading "//" searches the whole document, not just plantNode, so the first root
             // with that ID anywhere is used.
-            var targetNode = plantNode.SelectSingleNode($"//root[@ID='{root.Value}']");
+            var targetNode = plantNode.SelectSingleNode($"//root[@ID='{rootId.Value}']");
             var innerNodes = targetNode.FirstChild.SelectNodes(".//rootnavspline/point");
 
             rootObject = (PrimaryRoot)AddPointsToRoot(innerNodes, rootObject, originalImage, backgroundImage);
@@ -268,18 +268,18 @@ namespace RootEX_GUI
             rootObject.SplinePoints = Utility.GenerateSpline(rootObject.RootsPoints);
             return rootObject;
         }
-        public static SecondaryRoot CreateSecondaryRootFromXml(XmlDocument xmlDoc, XmlNode plantNode, XmlNode root,
+        public static SecondaryRoot CreateSecondaryRootFromXml(XmlDocument xmlDoc, XmlNode plantNode, XmlNode rootId,
                                           Bitmap originalImage, Image backgroundImage)
         {
             // The third part of the dotted ID is the secondary root's number.
             SecondaryRoot rootObject = new SecondaryRoot
             {
-                Id = int.Parse(root.Value.Split('.')[2]),
+                Id = int.Parse(rootId.Value.Split('.')[2]),
                 RootsPoints = new List<Point>(),
                 RootsColor = Color.AliceBlue,
                 IsVisible = true
             };
-            var targetNode = plantNode.SelectSingleNode($"//root[@ID='{root.Value}']");
+            var targetNode = plantNode.SelectSingleNode($"//root[@ID='{rootId.Value}']");
             // This searches the root's whole subtree, unlike the primary version, which searches
             // only under its first child.
             var innerNodes = targetNode.SelectNodes(".//rootnavspline/point");

@@ -172,8 +172,6 @@ namespace RootEX_GUI
                     // the same list in the same order.
                     idx = imgPlant.PlantsList[plantCNT].primaryRoots.FindIndex(pr => pr.Id == keys.ElementAt(i));
 
-                    List<Point> newPos = new List<Point>();
-
                     using (Brush colorBrush = new SolidBrush(imgPlant.PlantsList[plantCNT].rootsColors.ColorList[colorCNT]))
                         
                     {
